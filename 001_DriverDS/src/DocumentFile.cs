@@ -1,0 +1,17 @@
+namespace DriverDS
+{
+    /// <summary>
+    /// Holds the file content itself, with size, type and pixel dimensions for images.
+    /// </summary>
+    public class DocumentFile
+    {
+        public string DocumentSource { get; set; }
+        public int DocumentId { get; set; }
+        public string DocumentName { get; set; }
+        public int DocumentSize { get; set; }
+        public string MimeType { get; set; }
+        public byte[] DocumentData { get; set; }
+        public int PixelHeight { get; set; }
+        public int PixelWidth { get; set; }
+	}
+}
