@@ -39,7 +39,7 @@ namespace PortableApp
 
         // Get Serveice client adress 
         private static BasicHttpBinding binding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
-        private static EndpointAddress endpointAdr = new EndpointAddress("https://mobility-service.example/MultiMobilityControl.svc");
+        private static EndpointAddress endpointAdr = AbstractWCFViewModel.EndPoint;
         /// <summary>
         /// Built once when the class is first used, over HTTPS transport security, and shared by
         /// all callers.

@@ -8,7 +8,7 @@ namespace PortableApp.ViewModels
 {
     public abstract class AbstractWCFViewModel : INotifyPropertyChanged
     {
-        public static readonly EndpointAddress EndPoint = new EndpointAddress("https://mobility-service.example/MultiMobilityControl.svc");
+        public static readonly EndpointAddress EndPoint = new EndpointAddress(Environment.GetEnvironmentVariable("MOBILITY_SERVICE_URL") ?? "https://mobility-service.example/MultiMobilityControl.svc");
 
         private MultiMobilityControlClient client;
 
