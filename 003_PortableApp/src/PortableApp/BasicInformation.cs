@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using Driver.DriverService;
 using System.Xml.Serialization;
 using PortableApp;
 using Xamarin.Forms.Xaml;

@@ -9,6 +9,8 @@ namespace PortableApp
     /// </summary>
     public class ChangePW : ContentPage
     {
+        // Inside a page, Resources is VisualElement.Resources; this names the strings class again.
+        new class Resources { internal class AppResources : PortableApp.Resources.AppResources { } }
         public ChangePW()
         {
             // Every page built bumps the shared back-button counter, so this constructor must run

@@ -5,10 +5,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using PortableApp.ViewModels;
 using PortableApp.ViewModels.ListItems;
-using PortableApp.Language;
 using DriverDS;
 using Xamarin.Forms.Internals;
-using PortableApp.Services;
 
 
 

@@ -12,6 +12,8 @@ namespace PortableApp
 	/// </summary>
 	public class FAQs : ContentPage
 	{
+		// Inside a page, Resources is VisualElement.Resources; this names the strings class again.
+		new class Resources { internal class AppResources : PortableApp.Resources.AppResources { } }
 		public static event EventHandler RowClicked = delegate {};
 		private Label title = new Label {
             Text = "FL Mobility Control",

@@ -11,6 +11,8 @@ namespace PortableApp
     /// </summary>
     public class InvolvedPersons : ContentPage
     {
+        // Inside a page, Resources is VisualElement.Resources; this names the strings class again.
+        new class Resources { internal class AppResources : PortableApp.Resources.AppResources { } }
 
         /// <summary>
         /// Button text stays empty until a name exists for the matching slot in

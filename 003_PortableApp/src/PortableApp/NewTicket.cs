@@ -13,6 +13,8 @@ namespace PortableApp
 	/// </summary>
 	public class NewTicket : ContentPage
     {
+        // Inside a page, Resources is VisualElement.Resources; this names the strings class again.
+        new class Resources { internal class AppResources : PortableApp.Resources.AppResources { } }
         StackLayout topright;
         public NewTicket(Ticket ticket)
 		{

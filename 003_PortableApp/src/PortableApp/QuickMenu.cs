@@ -7,7 +7,6 @@ using PortableApp.ViewModels;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
 using PortableApp.Resources;
-using DriverDS.Driver_Services;
 
 
 namespace PortableApp

@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using DriverDS;
 using Xamarin.Forms;
+using Binding = Xamarin.Forms.Binding;
 using System.Xml;
 using System.Globalization;
 

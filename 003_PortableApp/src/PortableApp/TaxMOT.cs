@@ -9,6 +9,8 @@ namespace PortableApp
 	/// </summary>
 	public class TaxMOT : ContentPage
 	{
+		// Inside a page, Resources is VisualElement.Resources; this names the strings class again.
+		new class Resources { internal class AppResources : PortableApp.Resources.AppResources { } }
 		public TaxMOT ()
 		{
 			// Each construction adds one to GlobaleVariablen.onBackClose.

@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using PortableApp.Styles;
 using PortableApp.Resources;
 
 using PortableApp.ViewModels;

@@ -12,6 +12,7 @@ namespace LanlaRa.ViewModels
     using System.Xml.Serialization;
     using DriverDS;
     using Xamarin.Forms;
+    using ServiceSupplier = global::PortableApp.ServiceSupplier;
     using System.Collections.ObjectModel;
 
 

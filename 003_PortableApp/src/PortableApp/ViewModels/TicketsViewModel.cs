@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using System.Xml;
-using PortableApp.Interfaces;
 
 namespace PortableApp.ViewModels
 {
