@@ -51,7 +51,7 @@ var operations = typeof(MultiMobilityControl).GetMethods().ToDictionary(
           In: TypedMessageConverter.Create(m.GetParameters()[0].ParameterType, m.GetCustomAttribute<OperationContractAttribute>().Action, ns),
           Out: TypedMessageConverter.Create(m.ReturnType, m.GetCustomAttribute<OperationContractAttribute>().ReplyAction, ns)));
 
-var builder = WebApplication.CreateSlimBuilder(args);
+var builder = WebApplication.CreateSlimBuilder();
 builder.Logging.SetMinimumLevel(LogLevel.Warning);
 builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Loopback, port, o => o.UseHttps(cert)));
 var app = builder.Build();
