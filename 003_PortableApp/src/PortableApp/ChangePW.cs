@@ -140,9 +140,7 @@ namespace PortableApp
                 if (GlobaleVariablen.forgotPW)
                 {
                     App.Navigation.PopAsync();
-                    // GlobaleVariablen.qm has to be created before a forced reset reaches this
-                    // line.
-                    App.Navigation.PushAsync(GlobaleVariablen.qm);
+                    App.Navigation.PushAsync(new QuickMenu());
                     GlobaleVariablen.forgotPW = false;
                 }
                

@@ -16,6 +16,7 @@ namespace PortableApp
         public QuickMenu()
         {
             GlobaleVariablen.onBackClose = 0;
+            GlobaleVariablen.qm = this;
             BindingContext = GlobaleVariablen.activityPage;
             // The page draws its own header, so the navigation bar is hidden.
             NavigationPage.SetHasNavigationBar(this, false);

@@ -154,7 +154,7 @@ namespace LanlaRa.ViewModels
                 else {
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(async() =>
                     {
-                        await GlobaleVariablen.op.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
+                        await GlobaleVariablen.login.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
                         return;
                     });
                 }

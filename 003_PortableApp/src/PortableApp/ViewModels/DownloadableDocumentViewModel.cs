@@ -245,7 +245,7 @@ namespace PortableApp.ViewModels
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await GlobaleVariablen.op.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._dallelix_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
+                        await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._dallelix_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
                         return;
                     });
                 }

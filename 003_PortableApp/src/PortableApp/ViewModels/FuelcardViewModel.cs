@@ -535,7 +535,7 @@ namespace PortableApp.ViewModels
 					// DisplayAlert is marshalled to the UI thread because this code may not run on
 					// it.
 					Device.BeginInvokeOnMainThread (async () => {
-						await GlobaleVariablen.op.DisplayAlert (AppResources.Error, AppResources._dallelix_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
+						await GlobaleVariablen.login.DisplayAlert (AppResources.Error, AppResources._dallelix_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
 
 					});
 				} 

@@ -91,7 +91,7 @@ namespace PortableApp.ViewModels
 					App.ViewModel.BroadcastMessages.LoadBroadcastMessages ();
 				} else {
 					Device.BeginInvokeOnMainThread (async () => {
-						await GlobaleVariablen.op.DisplayAlert (Resources.AppResources.Error, Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, Resources.AppResources.OK);
+						await GlobaleVariablen.login.DisplayAlert (Resources.AppResources.Error, Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, Resources.AppResources.OK);
 					});
 				}
 			}

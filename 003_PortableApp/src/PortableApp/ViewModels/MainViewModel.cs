@@ -334,7 +334,7 @@ namespace PortableApp.ViewModels{
 
                         Device.BeginInvokeOnMainThread(async () =>
                         {
-                            await GlobaleVariablen.op.DisplayAlert(AppResources.Error, AppResources._fliapp_WrongUsernameOrPassword, AppResources.OK);
+                            await GlobaleVariablen.login.DisplayAlert(AppResources.Error, AppResources._fliapp_WrongUsernameOrPassword, AppResources.OK);
                             return;
                         });
 
@@ -344,7 +344,7 @@ namespace PortableApp.ViewModels{
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await GlobaleVariablen.op.DisplayAlert(AppResources.Error, AppResources._fliapp_WrongUsernameOrPassword, AppResources.OK);
+                        await GlobaleVariablen.login.DisplayAlert(AppResources.Error, AppResources._fliapp_WrongUsernameOrPassword, AppResources.OK);
                         return;
                     });
 
@@ -458,7 +458,13 @@ namespace PortableApp.ViewModels{
             }
             string sysinfo = string.Empty;
             sysinfo = GlobaleVariablen.server;
-            SendChangePasswordCompleted(this.Client.SendChangePassword(sysinfo, username, newPassword, "Android"));
+            string s = this.Client.SendChangePassword(sysinfo, username, newPassword, "Android");
+            if (s != string.Empty)
+            {
+                GlobaleVariablen.password = newPassword;
+                GlobaleVariablen.db.saveLogin(username, newPassword, GlobaleVariablen.savePassword);
+            }
+            SendChangePasswordCompleted(s);
         }
 
         void SendChangePasswordCompleted(string s)
@@ -536,7 +542,7 @@ namespace PortableApp.ViewModels{
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await GlobaleVariablen.op.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
+                        await GlobaleVariablen.login.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
                         return;
                     });
 
@@ -697,7 +703,7 @@ namespace PortableApp.ViewModels{
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await GlobaleVariablen.op.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
+                        await GlobaleVariablen.login.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
                         return;
                     });
                 }
@@ -764,7 +770,7 @@ namespace PortableApp.ViewModels{
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await GlobaleVariablen.op.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
+                        await GlobaleVariablen.login.DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK);
                         return;
                     });
                 }

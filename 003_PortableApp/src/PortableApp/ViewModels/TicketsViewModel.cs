@@ -195,7 +195,7 @@ namespace PortableApp.ViewModels
             {
                 Device.BeginInvokeOnMainThread(async () =>
                 {
-                    await GlobaleVariablen.op.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources.EmptyAttachmentError, PortableApp.Resources.AppResources.OK);
+                    await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources.EmptyAttachmentError, PortableApp.Resources.AppResources.OK);
                 });
             }
             else
@@ -455,7 +455,7 @@ namespace PortableApp.ViewModels
                     {
                         Device.BeginInvokeOnMainThread(async () =>
                         {
-                            await GlobaleVariablen.op.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
+                            await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
                         });
                     }
                 }
