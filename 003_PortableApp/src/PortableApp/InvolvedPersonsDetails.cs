@@ -218,6 +218,7 @@ namespace PortableApp
                 zipcode_ent.Text = GlobaleVariablen.dr.OppositeDrivers[number].PostcodeCity;
                 country_ent.Text = GlobaleVariablen.dr.OppositeDrivers[number].Country;
                 phone_ent.Text = GlobaleVariablen.dr.OppositeDrivers[number].Phone;
+                license_ent.Text = GlobaleVariablen.dr.OppositeDrivers[number].Car_PlateNumber;
                 make_ent.Text = GlobaleVariablen.dr.OppositeDrivers[number].Car_Make;
                 model_ent.Text = GlobaleVariablen.dr.OppositeDrivers[number].Car_Model;
             }
@@ -235,6 +236,7 @@ namespace PortableApp
                     PostcodeCity = zipcode_ent.Text,
                     Country = country_ent.Text,
                     Phone = phone_ent.Text,
+                    Car_PlateNumber = license_ent.Text,
                     Car_Make = make_ent.Text,
                     Car_Model = model_ent.Text,
                 };

@@ -407,9 +407,9 @@ namespace PortableApp
 
             docBtn.Clicked += (sender, e) =>
             {
-                // A new view model is created on every tap, and this handler pushes no page
-                // itself.
-                DownloadableDocumentViewModel dl = new DownloadableDocumentViewModel();
+                // The app's own view model, which db.loadDocuments fills offline; this handler
+                // pushes no page itself.
+                DownloadableDocumentViewModel dl = App.ViewModel.DownloadableDocuments;
                 dl.LoadDownloadableDocuments();
             };
             

@@ -64,7 +64,8 @@ namespace PortableApp
                 }
                 else if (t == typeof(PortableApp.ViewModels.ListItems.NavigateListItem))
                 {
-                    App.Navigation.PushAsync(new view_update());
+                    GlobaleVariablen.vu = new view_update();
+                    App.Navigation.PushAsync(GlobaleVariablen.vu);
                 }
                 
             };

@@ -211,7 +211,7 @@ namespace PortableApp
                 // The "popped" message is sent before going back so that listeners see the saved
                 // witness when the previous page reappears.
                 MessagingCenter.Send<Page>(this, "popped");
-                Navigation.PopAsync();
+                App.Navigation.PopAsync();
 
             };
 
@@ -229,7 +229,7 @@ namespace PortableApp
             // Cancel goes back without saving or messaging, so the stored witness stays as it was.
             Cancel.Clicked += (e, f) =>
             {
-                Navigation.PopAsync();
+                App.Navigation.PopAsync();
             };
         }
     }

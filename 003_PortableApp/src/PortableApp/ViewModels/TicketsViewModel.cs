@@ -126,8 +126,7 @@ namespace PortableApp.ViewModels
                         App.Navigation.PushAsync(GlobaleVariablen.overlay);
                     });
 
-                    // _currentUploadFileNo is never reset in this class, so the first file sent is
-                    // the one at the current counter.
+                    _currentUploadFileNo = 0;
                     DocumentFile file = NewTicket_AttachmentsToSend[_currentUploadFileNo];
                     string name = file.DocumentName;
                     // Only the part after the last slash or backslash is kept, so "a\b/c.pdf"
