@@ -3,7 +3,6 @@
 // and its network follows the device's network switch (Phone.NetworkOn).
 using System;
 using System.IO;
-using System.Linq;
 
 namespace Java.Lang
 {
@@ -39,7 +38,7 @@ namespace Android.OS
         public const string DirectoryPictures = "Pictures";
 
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) =>
-            new Java.IO.File(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "sdcard", type));
+            new Java.IO.File(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), "sdcard", type));
     }
 }
 

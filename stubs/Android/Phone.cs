@@ -53,6 +53,8 @@ namespace Android.App
         public static void Launch(Type activityType)
         {
             AppAssembly = activityType.Assembly;
+            // The app's own files folder (Personal) exists on a phone from the start.
+            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
             Start(activityType);
         }
 

@@ -185,7 +185,7 @@ namespace LanlaRa.Android
             GlobaleVariablen.tapEvent = "OnSingleTapConfirmed";
             System.Console.WriteLine("OnSingleTapConfirmed");
             // The push is not awaited; the callback returns while navigation is still running.
-            App.Navigation.PushAsync(new PictureZoomed(Image));
+            PortableApp.App.Navigation.PushAsync(new PictureZoomed(Image));
             
 
 

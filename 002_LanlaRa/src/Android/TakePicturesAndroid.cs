@@ -22,6 +22,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
+[assembly: Dependency(typeof(TakePicturesAndroid))]
 namespace LanlaRa.Android
 {
     public class TakePicturesAndroid : ITakePictures

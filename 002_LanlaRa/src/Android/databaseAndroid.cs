@@ -524,7 +524,7 @@ namespace LanlaRa.Android
                     fuelcard.BciStatus = fc.BciStatus;
                     fuelcard.CardId = fc.CardId;
                     fuelcard.CardStatus = fc.CardStatus;
-                    fuelcard.LanvenoCardNumber = fc.LanvenoCardNumber;
+                    fuelcard.FliCardNumber = fc.FliCardNumber;
                     fuelcard.IsBulkCardRequestAllowed = fc.IsBulkCardRequestAllowed;
                     fuelcard.Issuer = fc.Issuer;
                     fuelcard.LostOrStolenPhone = fc.LostOrStolenPhone;
@@ -574,7 +574,7 @@ namespace LanlaRa.Android
         {
             lock (locker)
             {
-                if (TableExists("FuelCard", db))
+                if (TableExists("Fuelcard", db))
                 {
 
                     foreach (Fuelcard fc in db.Table<Fuelcard>())
@@ -584,7 +584,7 @@ namespace LanlaRa.Android
                         fuelcard.BciStatus = fc.BciStatus;
                         fuelcard.CardId = fc.CardId;
                         fuelcard.CardStatus = fc.CardStatus;
-                        fuelcard.LanvenoCardNumber = fc.LanvenoCardNumber;
+                        fuelcard.FliCardNumber = fc.FliCardNumber;
                         fuelcard.IsBulkCardRequestAllowed = fc.IsBulkCardRequestAllowed;
                         fuelcard.Issuer = fc.Issuer;
                         fuelcard.LostOrStolenPhone = fc.LostOrStolenPhone;
