@@ -63,6 +63,10 @@ namespace DeviceStub
             var m = Regex.Match(line, @"^(\S+)\s*(?:""([^""]*)""|(\S+))?\s*(.*)$");
             string verb = m.Groups[1].Value, arg = m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value;
             string rest = Unquote(m.Groups[4].Value.Trim()), whole = Unquote(line.Substring(verb.Length).Trim());
+            bool open;
+            lock (screen.Popups) open = screen.Popups.Count > 0 || Phone.DialogMessage != null;
+            if (open && Regex.IsMatch(verb, "^(tap|type|pick|toggle|touch|longpress)$"))
+                throw new InvalidOperationException("an alert or dialog covers the page");
             switch (verb)
             {
                 case "show": break;
@@ -70,7 +74,7 @@ namespace DeviceStub
                 case "network": Phone.NetworkOn = arg == "on"; break;
                 case "camera": Phone.CameraFile = whole.Length == 0 ? null : Path.GetFullPath(whole); break;
                 case "gallery": Phone.GalleryFile = whole.Length == 0 ? null : Path.GetFullPath(whole); break;
-                case "back": OnMain(Phone.Back); break;
+                case "back": OnMain(Back); break;
                 case "answer": OnMain(() => Answer(whole)); break;
                 case "tap": OnMain(() => Tap(Find(arg, m.Groups[2].Success))); break;
                 case "type": OnMain(() => Type(Find(arg, m.Groups[2].Success), rest)); break;
@@ -133,6 +137,20 @@ namespace DeviceStub
                 case TimePicker t: t.Time = TimeSpan.Parse(choice); break;
                 default: throw new InvalidOperationException("cannot pick in " + item);
             }
+        }
+
+        /// <summary>The back key cancels the newest open alert (false) or action sheet (null), else goes to the app.</summary>
+        void Back()
+        {
+            object top;
+            lock (screen.Popups)
+            {
+                top = screen.Popups.LastOrDefault();
+                if (top != null) screen.Popups.Remove(top);
+            }
+            if (top is AlertArguments a) a.SetResult(false);
+            else if (top is ActionSheetArguments s) s.SetResult(null);
+            else Phone.Back();
         }
 
         /// <summary>Answers the newest open alert, action sheet or Android dialog that has this button.</summary>

@@ -194,7 +194,7 @@ namespace DeviceStub
             foreach (var note in notes) w.WriteLine(note);
             if (Closed) { w.WriteLine("== closed =="); w.WriteLine(); return; }
             var page = Current(out _);
-            w.WriteLine(page == null ? "== (no page) ==" : $"== {page.Title} [{page.GetType().Name}] ==");
+            w.WriteLine(page == null ? "== (no page) ==" : $"== {page.Title} [{page.GetType().Name}] ==".Replace("==  [", "== ["));
             for (int i = 0; i < Items.Count; i++) w.WriteLine($"{i + 1} {Items[i]}");
             lock (Popups)
                 foreach (var p in Popups)
