@@ -400,8 +400,7 @@ namespace PortableApp
         {
             var image = (LongTapImage)sender;
 
-            // The dialog is shown through a new Page object instead of this one.
-            if (await new Page().DisplayAlert(AppResources._dallelix_DamageReport_FotoDelete, AppResources._dallelix_DamageReport_FotoDeleteQuestion, AppResources.OK, AppResources.Cancel))
+            if (await DisplayAlert(AppResources._dallelix_DamageReport_FotoDelete, AppResources._dallelix_DamageReport_FotoDeleteQuestion, AppResources.OK, AppResources.Cancel))
             {
 
                 if (GlobaleVariablen.isMyCarSelected == true)
