@@ -102,7 +102,7 @@ namespace DeviceStub
             switch (e)
             {
                 case Label l: kind = "label"; text = LabelText(l); if (string.IsNullOrEmpty(text)) kind = null; break;
-                case Button b: kind = "button"; text = b.Text ?? ""; break;
+                case Button b: kind = "button"; text = string.IsNullOrEmpty(b.Text) ? (b.ImageSource as FileImageSource)?.File : b.Text; break;
                 case Entry en: kind = "entry"; text = Shown(en.IsPassword && en.Text != null ? new string('*', en.Text.Length) : en.Text, en.Placeholder); break;
                 case Editor ed: kind = "editor"; text = ed.Text ?? ""; break;
                 case Switch s: kind = "switch"; text = s.IsToggled ? "on" : "off"; break;
@@ -114,7 +114,7 @@ namespace DeviceStub
                 case TimePicker t: kind = "time"; text = DateTime.Today.Add(t.Time).ToString(t.Format); break;
                 case WebView w: kind = "web"; text = w.Source is HtmlWebViewSource h ? HtmlText(h.Html) : (w.Source as UrlWebViewSource)?.Url; break;
                 case Image i when renderer != null || i.GestureRecognizers.Count > 0:
-                    kind = "image"; text = (i.Source as FileImageSource)?.File ?? ""; break;
+                    kind = "image"; text = (i.Source as FileImageSource)?.File ?? (i.Source is StreamImageSource ? "(picture)" : ""); break;
                 case ListView lv:
                     if (shown) Rows(lv, items);
                     return;
