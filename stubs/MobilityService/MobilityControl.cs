@@ -140,6 +140,7 @@ namespace MobilityService
                 parent.LastUpdated = ticket.LastUpdated;
             }
             Console.WriteLine($"TICKET {ticket.TicketId} user={driver.UserName} parent={r.parentTicketId} subject={r.subject}");
+            Console.WriteLine($"TEXT {ticket.TicketId}: {r.text}");
             return new SubmitTicketResponse { SubmitTicketResult = ticket.TicketId.ToString() };
         }
 
