@@ -236,6 +236,7 @@ namespace PortableApp.ViewModels
             }
             else
             {
+                this.DownloadableDocuments.Clear();
                 GlobaleVariablen.db.loadDocuments();
                 if (this.DownloadableDocuments != null && this.DownloadableDocuments.Count > 0)
                 {
