@@ -261,6 +261,7 @@ namespace PortableApp
                 zipcode_ent.Text = "";
                 country_ent.Text = "";
                 phone_ent.Text = "";
+                license_ent.Text = "";
                 make_ent.Text = "";
                 model_ent.Text = "";
             };
