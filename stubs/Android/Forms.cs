@@ -49,8 +49,8 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class AndroidActivity : Activity
     {
-        /// <summary>Shows the page on the phone.</summary>
-        public void SetPage(Page page) => Phone.Post(() => Phone.RaisePageShown(page));
+        /// <summary>Shows the page on the phone, as the MainPage of an application (as Xamarin.Forms does, so modal pages get their navigation).</summary>
+        public void SetPage(Page page) => Phone.Post(() => Phone.RaisePageShown(new Xamarin.Forms.Application { MainPage = page }.MainPage));
     }
 
     public static class ColorExtensions
