@@ -186,7 +186,7 @@ namespace MobilityService
                 DocumentSize = (int)upload.Data.Length
             };
             ticket.Attachments.Add(attachment);
-            Console.WriteLine($"ATTACHMENT {attachment.DocumentId} ticket={ticket.TicketId} name={r.documentName} size={attachment.DocumentSize} type={r.mimeType}");
+            Console.WriteLine($"ATTACHMENT {attachment.DocumentId} ticket={ticket.TicketId} name={r.documentName} size={attachment.DocumentSize} type={r.mimeType} sha256={Convert.ToHexString(SHA256.HashData(upload.Data.ToArray()))}");
             return new SaveAttachmentResponse { SaveAttachmentResult = attachment.DocumentId.ToString() };
         }
 
