@@ -16,7 +16,7 @@ namespace Tests
             phone.Send($"type 1 {user}", "tap Forgot");
             Assert.Contains("alert: Your password has been reset.", phone.Screen);
             phone.Send("answer OK");
-            return service.WaitFor($"MAIL to=").Split(' ').Last();
+            return service.WaitFor("MAIL to=").Split(' ').Last();
         }
 
         /// <summary>A new HOME where the user has logged in online once (the phone has quit since).</summary>
@@ -147,7 +147,7 @@ namespace Tests
             using var phone = new DeviceSession(service);
             var screen = LogIn(phone, "driver1", "wrong");
             Assert.Contains("[Login] ==", screen);
-            Assert.Contains("alert: Error |", screen);
+            Assert.Contains("alert: Error | Wrong user name or password.", screen);
             screen = phone.Send("answer OK", "type 1 nobody", "tap Forgot");
             Assert.Contains("alert: Error | The password could not be reset.", screen);
             Assert.DoesNotContain(service.Lines, l => l.StartsWith("MAIL"));
