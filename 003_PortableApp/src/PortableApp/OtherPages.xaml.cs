@@ -136,9 +136,9 @@ namespace PortableApp
                 TextColor = Color.Black,
                 BorderRadius = 0
             };
-            // The constructor does not wait for this task, so the icon and caption may be added
-            // after the page has been built.
-            var task = Task.Run(() =>
+            // The icon and caption are added on the main thread once the constructor is done, so
+            // they appear after the page has been built.
+            Device.BeginInvokeOnMainThread(() =>
             {
                 Image buttonImage = new Image
                 {
@@ -189,7 +189,7 @@ namespace PortableApp
                 TextColor = Color.Black,
                 BorderRadius = 0
             };
-            var task1 = Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             { 
                 Image buttonImage = new Image
                 {
@@ -240,7 +240,7 @@ namespace PortableApp
                 TextColor = Color.Black,
                 BorderRadius = 0
             };
-            var task2 = Task.Run(() => 
+            Device.BeginInvokeOnMainThread(() =>
             { 
                 Image buttonImage = new Image
                 {
@@ -292,7 +292,7 @@ namespace PortableApp
             };
             // The documents, driver and password tiles have no _off icon and stay enabled whatever
             // the data.
-            var task3 = Task.Run(() => 
+            Device.BeginInvokeOnMainThread(() =>
             { 
                 Image buttonImage = new Image
                 {
@@ -334,7 +334,7 @@ namespace PortableApp
                 TextColor = Color.Black,
                 BorderRadius = 0
             };
-            var task4 = Task.Run(() => 
+            Device.BeginInvokeOnMainThread(() =>
             { 
                 Image buttonImage = new Image
                 {
@@ -374,7 +374,7 @@ namespace PortableApp
                 TextColor = Color.Black,
                 BorderRadius = 0
             };
-            var task5 = Task.Run(() => 
+            Device.BeginInvokeOnMainThread(() =>
             { 
                 Image buttonImage = new Image
                 {

@@ -247,10 +247,10 @@ namespace PortableApp
 
 
 
-            // The image and caption are added from a background task, so they may appear after the
-            // grid is built. The image always goes first, which puts it to the left of the caption
-            // in the horizontal layout.
-            Task.Run(() =>
+            // The image and caption are added on the main thread once the constructor is done, so
+            // they appear after the grid is built. The image always goes first, which puts it to the
+            // left of the caption in the horizontal layout.
+            Device.BeginInvokeOnMainThread(() =>
             {
                 Image serviceSuppImg = new Image
                 {
@@ -277,7 +277,7 @@ namespace PortableApp
                     var model = new WalletCardViewModel();
                     model.LoadServices();
             };      
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 Image update_km_img = new Image
                 {
@@ -306,7 +306,7 @@ namespace PortableApp
                 App.Navigation.PushAsync(GlobaleVariablen.vu);
             };
 
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 var emergencyImage = new Image
                 {
@@ -318,7 +318,7 @@ namespace PortableApp
             // The alert needs an async method, which the event lambda only forwards to.
             emergencyBtn.Clicked += (e, f) => EmergencyClicked();
 
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 var messageImage = new Image
                 {
@@ -333,7 +333,7 @@ namespace PortableApp
                 App.ViewModel.Tickets.LoadTickets(true);
             };
 
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 var faqImage = new Image
                 {
@@ -353,7 +353,7 @@ namespace PortableApp
                 App.Navigation.PushAsync(new FAQs());
             };
 
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 var moreSettingsImage = new Image
                 {
