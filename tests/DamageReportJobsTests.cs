@@ -31,8 +31,8 @@ namespace Tests
         /// <summary>Logs in as driver1 and opens the damage report from the More page.</summary>
         static DeviceSession Open(Service service)
         {
-            var phone = new DeviceSession(service);
-            phone.Send("type 1 driver1", "type 2 Start123", "tap Login", "tap OK", "tap More", "tap \"Damage report\"");
+            var phone = DeviceSession.OnQuickMenu(service);
+            phone.Send("tap More", "tap \"Damage report\"");
             Assert.Contains("[BasicInformation] ==", phone.Screen);
             return phone;
         }

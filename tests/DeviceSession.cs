@@ -9,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using Xunit;
 
 namespace Tests
 {
@@ -85,6 +86,19 @@ namespace Tests
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
             Screen = ReadScreen();
+        }
+
+        /// <summary>
+        /// A phone on which the user has logged in online with Start123 and closed the first broadcast
+        /// message (if any) with OK: it shows the QuickMenu.
+        /// </summary>
+        public static DeviceSession OnQuickMenu(Service service, string user = "driver1", string home = null)
+        {
+            var phone = new DeviceSession(service, home);
+            phone.Send($"type 1 {user}", "type 2 Start123", "tap Login");
+            if (phone.Screen.Contains("[BroadcastMessageDispl]")) phone.Send("tap OK");
+            Assert.Contains("[QuickMenu] ==", phone.Screen);
+            return phone;
         }
 
         /// <summary>Sends one command line (see the README's device commands) and returns the screen printed after it.</summary>

@@ -10,9 +10,7 @@ namespace Tests
         /// <summary>Logs in online (driver1's first broadcast message closed with OK) and opens the More menu.</summary>
         static DeviceSession More(Service service, string user = "driver1", string home = null)
         {
-            var phone = new DeviceSession(service, home);
-            phone.Send("type 1 " + user, "type 2 Start123", "tap Login");
-            if (user == "driver1") phone.Send("tap OK");
+            var phone = DeviceSession.OnQuickMenu(service, user, home);
             Assert.Contains("[OtherPages] ==", phone.Send("tap More"));
             return phone;
         }

@@ -6,21 +6,11 @@ namespace Tests
     /// <summary>Quick-menu jobs J7 (emergency call), J8 (supplier contacts), J9 (mileage), J13 (FAQ).</summary>
     public class QuickMenuJobsTests
     {
-        /// <summary>Logs in; driver1's first broadcast message is closed with OK, which leads to the QuickMenu.</summary>
-        static DeviceSession LogIn(Service service, string user = "driver1")
-        {
-            var phone = new DeviceSession(service);
-            phone.Send("type 1 " + user, "type 2 Start123", "tap Login");
-            if (user == "driver1") phone.Send("tap OK");
-            Assert.Contains("[QuickMenu] ==", phone.Screen);
-            return phone;
-        }
-
         [Fact]
         public void J7_Emergency_call_dials_112_after_OK_and_not_after_Cancel()
         {
             using var service = new Service();
-            using var phone = LogIn(service);
+            using var phone = DeviceSession.OnQuickMenu(service);
             Assert.Contains("alert: Call the emergency number 112? [OK] [Cancel]", phone.Send("tap \"Emergency call\""));
             Assert.DoesNotContain("OPEN", phone.Send("answer Cancel"));
             phone.Send("tap \"Emergency call\"");
@@ -31,7 +21,7 @@ namespace Tests
         public void J8_Supplier_rows_open_the_web_page_phone_and_mail()
         {
             using var service = new Service();
-            using var phone = LogIn(service);
+            using var phone = DeviceSession.OnQuickMenu(service);
             var screen = phone.Send("tap \"Service suppliers\"");
             Assert.Contains("button: Roadside assistance", screen);
             Assert.Contains("button: Tyres", screen);
@@ -49,7 +39,7 @@ namespace Tests
         public void J8_A_supplier_mail_without_a_dot_in_its_domain_is_not_opened()
         {
             using var service = new Service();
-            using var phone = LogIn(service);
+            using var phone = DeviceSession.OnQuickMenu(service);
             phone.Send("tap \"Service suppliers\"", "tap Tyres");
             Assert.Contains("row: service@tyrepoint", phone.Screen);
             Assert.DoesNotContain("OPEN", phone.Send("tap service@tyrepoint"));
@@ -60,7 +50,7 @@ namespace Tests
         public void J8_The_suppliers_tile_does_nothing_when_its_field_is_hidden()
         {
             using var service = new Service();
-            using var phone = LogIn(service, "driver2");
+            using var phone = DeviceSession.OnQuickMenu(service, "driver2");
             Assert.Contains("[QuickMenu] ==", phone.Send("tap \"Service suppliers\""));
         }
 
@@ -68,7 +58,7 @@ namespace Tests
         public void J9_Mileage_saved_from_the_tile_and_from_the_vehicle_page_for_two_vehicles()
         {
             using var service = new Service();
-            using var phone = LogIn(service);
+            using var phone = DeviceSession.OnQuickMenu(service);
             var screen = phone.Send("tap \"Update mileage\"");
             Assert.Contains("[view_update] ==", screen);
             Assert.Contains("label: 61240 km", screen);
@@ -91,7 +81,7 @@ namespace Tests
         public void J9_A_mileage_that_is_not_a_whole_number_is_refused_and_not_sent()
         {
             using var service = new Service();
-            using var phone = LogIn(service);
+            using var phone = DeviceSession.OnQuickMenu(service);
             phone.Send("tap \"Update mileage\"");
             foreach (var input in new[] { "type 6 12a", "type 6 " })
             {
@@ -106,7 +96,7 @@ namespace Tests
         public void J13_FAQ_by_keyword_and_category_opens_the_answer()
         {
             using var service = new Service();
-            using var phone = LogIn(service);
+            using var phone = DeviceSession.OnQuickMenu(service);
             var screen = phone.Send("tap \"Search FAQ\"");
             Assert.Contains("picker: ---- {---- | Vehicle | Fuel card}", screen);
             Assert.Equal(5, Rows(screen));
@@ -129,7 +119,7 @@ namespace Tests
         public void J13_The_keyword_ignores_letter_case_and_one_with_no_match_gives_an_empty_list()
         {
             using var service = new Service();
-            using var phone = LogIn(service);
+            using var phone = DeviceSession.OnQuickMenu(service);
             phone.Send("tap \"Search FAQ\"");
             Assert.Equal(2, Rows(phone.Send("type 4 TYRE")));
             Assert.Equal(0, Rows(phone.Send("type 4 windscreen")));

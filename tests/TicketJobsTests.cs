@@ -42,9 +42,7 @@ namespace Tests
         /// <summary>Logs the user in and opens the Messages tile.</summary>
         static DeviceSession Messages(Service service, string user)
         {
-            var phone = new DeviceSession(service);
-            phone.Send($"type 1 {user}", "type 2 Start123", "tap Login");
-            if (phone.Screen.Contains("[BroadcastMessageDispl]")) phone.Send("tap OK");
+            var phone = DeviceSession.OnQuickMenu(service, user);
             Assert.Contains("[Messages] ==", phone.Send("tap Messages"));
             return phone;
         }
