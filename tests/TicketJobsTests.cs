@@ -136,6 +136,12 @@ namespace Tests
             var screen = phone.Send("show", "tap \"Damage to rear bumper\"");
             Assert.Contains("label: Re: Damage to rear bumper", screen);
             Assert.Contains("label: 1 Attachments", screen);
+
+            // Respond again, to that reply: it joins the same conversation, still one row, which opens the newest reply.
+            phone.Send("tap Respond", Text + " Any news?", "tap Submit");
+            Assert.StartsWith("TICKET 1038 user=driver1 parent=1035 ", service.WaitFor("TICKET 1038"));
+            Assert.Single(Rows(phone.Send("show")), r => r.Contains("Damage to rear bumper"));
+            Assert.Contains("label: 1038", phone.Send("tap \"Damage to rear bumper\""));
         }
 
         [Fact]

@@ -118,13 +118,18 @@ namespace MobilityService
             {
                 return new SubmitTicketResponse { SubmitTicketResult = "" };
             }
+            if (parent?.ParentTicketId > 0)
+            {
+                // Threads are one level deep: a reply to a reply joins the conversation's first ticket.
+                parent = driver.Tickets.First(t => t.TicketId == parent.ParentTicketId);
+            }
             var ticket = new Ticket
             {
                 TicketId = store.Drivers.SelectMany(d => d.Tickets).Select(t => t.TicketId).DefaultIfEmpty(1000).Max() + 1,
                 Compliment = r.type,
                 CultureCode = r.cultureCode,
                 UserName = driver.UserName,
-                ParentTicketId = r.parentTicketId,
+                ParentTicketId = parent?.TicketId ?? r.parentTicketId,
                 PurposeId = r.purposeType,
                 Status = "Open",
                 StatusId = 1,
@@ -139,7 +144,7 @@ namespace MobilityService
             {
                 parent.LastUpdated = ticket.LastUpdated;
             }
-            Console.WriteLine($"TICKET {ticket.TicketId} user={driver.UserName} parent={r.parentTicketId} subject={r.subject}");
+            Console.WriteLine($"TICKET {ticket.TicketId} user={driver.UserName} parent={ticket.ParentTicketId} subject={r.subject}");
             Console.WriteLine($"TEXT {ticket.TicketId}: {r.text}");
             return new SubmitTicketResponse { SubmitTicketResult = ticket.TicketId.ToString() };
         }
