@@ -51,7 +51,11 @@ namespace Tests
             Assert.Contains("row: Make | Toyota", screen);
             Assert.DoesNotContain("picker:", screen);
 
-            screen = phone.Send("back", "tap Contract");
+            screen = phone.Send("back", "back", "tap \"Fuel cards\"");
+            Assert.Contains("label: 7002 4444 5555 6666", screen);
+            Assert.DoesNotContain("7002 1234 5678 9012", screen);
+
+            screen = phone.Send("back", "tap Modules", "tap Contract");
             Assert.Contains("row: License plate | EF34 GHJ", screen);
             Assert.DoesNotContain("Tyres", screen);
             screen = phone.Send("tap \"License plate\"", "pick \"Please choose\" AB12 CDE");

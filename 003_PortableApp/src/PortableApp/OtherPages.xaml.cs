@@ -397,6 +397,10 @@ namespace PortableApp
                 // This only marks the shared page busy and starts loading; the handler pushes no
                 // page itself.
                 GlobaleVariablen.activityPage.IsBusy = true;
+                if (App.ViewModel.FuelCards.IsFuelcardsLoaded == false)
+                {
+                    App.ViewModel.FuelCards.LoadFuelcards();
+                }
                 App.ViewModel.FuelCards.loadContent();
             };
 
