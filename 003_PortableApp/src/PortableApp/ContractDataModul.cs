@@ -47,7 +47,7 @@ namespace PortableApp
 
             StackLayout s = sl;
 
-            Task.Run(() => { BackgroundImage = "back2.png"; });
+            Device.BeginInvokeOnMainThread(() => { BackgroundImage = "back2.png"; });
             NavigationPage.SetHasNavigationBar(this, false);
             var title3 = new Label() { Text = "FL Mobility Control", TextColor = Color.Black };
             var headline = new Label() { Text = PortableApp.Resources.AppResources.ContractModuleHeading, TextColor = Color.White, Font = Font.SystemFontOfSize(25), LineBreakMode = LineBreakMode.WordWrap,};

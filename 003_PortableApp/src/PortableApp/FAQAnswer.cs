@@ -23,7 +23,7 @@ namespace PortableApp
         {
             NavigationPage.SetHasNavigationBar(this, false);
             GlobaleVariablen.onBackClose += 1;
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 this.BackgroundImage = "back2.png";
             });

@@ -12,9 +12,9 @@ namespace PortableApp
 			// nothing in this page ever takes it back down.
 			GlobaleVariablen.onBackClose = GlobaleVariablen.onBackClose + 1;
 			var colorBlue = Color.FromHex ("0072CE");
-			// Only the BackgroundImage assignment runs off the calling thread; the rest of the
+			// Only the BackgroundImage assignment waits for the main thread; the rest of the
 			// constructor builds the layout straight away.
-			System.Threading.Tasks.Task.Run (() => BackgroundImage = "QuickMenuBackground.png");
+			Device.BeginInvokeOnMainThread (() => BackgroundImage = "QuickMenuBackground.png");
 			NavigationPage.SetHasNavigationBar (this, false);
 			BindingContext = GlobaleVariablen.activityPage;
 

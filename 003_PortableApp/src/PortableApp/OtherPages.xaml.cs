@@ -25,7 +25,7 @@ namespace PortableApp
             NavigationPage.SetHasNavigationBar(this, false);
             Color fontColor = Color.FromHex("0072CE");
 
-            var t = Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 BackgroundImage = "QuickMenuBackground.png";
             });
