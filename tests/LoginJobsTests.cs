@@ -138,6 +138,8 @@ namespace Tests
             Assert.Contains("alert: Error | The new password must be at least 7 characters long.", screen);
             Assert.Contains("[ChangePW] ==", other.Send("answer OK"));
             Assert.DoesNotContain(service.Lines, l => l.StartsWith("PASSWORD"));
+            other.Send("back", "network off");
+            Assert.Contains("[ChangePW] ==", LogIn(other, "driver2", temporary));   // offline, no messages
         }
 
         [Fact]

@@ -86,7 +86,7 @@ namespace PortableApp.ViewModels
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    App.Navigation.PushAsync(new QuickMenu());
+                    App.Navigation.PushAsync(GlobaleVariablen.forgotPW == true ? (Page)new ChangePW() : new QuickMenu());
                 });
             }
             GlobaleVariablen.activityPage.IsBusy = false;
