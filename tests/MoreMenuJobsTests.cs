@@ -78,8 +78,8 @@ namespace Tests
             Assert.Contains("row: Lease company | Contoso Leasing", screen);
             Assert.Contains("row: Contract end date | 14/3/2026", screen);
             Assert.Contains("label: Contract services", screen);
-            Assert.Contains("row: Maintenance and repair | 15/3/2022/ - 14/3/2026", screen);
-            Assert.Contains("row: Tyres | 15/3/2022/ - 14/3/2026", screen);
+            Assert.Contains("row: Maintenance and repair | 15/3/2022 - 14/3/2026", screen);
+            Assert.Contains("row: Tyres | 15/3/2022 - 14/3/2026", screen);
         }
 
         [Fact]

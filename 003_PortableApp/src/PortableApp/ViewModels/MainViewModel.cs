@@ -35,9 +35,9 @@ namespace PortableApp.ViewModels{
             get { return currentVehicle; }
             set { currentVehicle = value;
                 AddVehicleData(CurrentVehicle);
+                IsContractServicesLoaded = false;
                 AddContractData(CurrentVehicle);
                 AddTaxMOTData(CurrentVehicle);
-                IsContractServicesLoaded = false;
                 FuelCards.IsFuelcardsLoaded = false;
                 LoadMileages(CurrentVehicle);
                 Driver.UpdateVehicle(); }
@@ -199,7 +199,7 @@ namespace PortableApp.ViewModels{
                     var key = service.ServiceDescription;
                     var value = service.ContractStartDate.GetValueOrDefault().Date.Day + "/"
                             + service.ContractStartDate.GetValueOrDefault().Date.Month + "/" 
-                            + service.ContractStartDate.GetValueOrDefault().Date.Year + "/ - " 
+                            + service.ContractStartDate.GetValueOrDefault().Date.Year + " - " 
                             + service.ContractEndDate.GetValueOrDefault().Date.Day + "/" 
                             + service.ContractEndDate.GetValueOrDefault().Date.Month + "/" 
                             + service.ContractEndDate.GetValueOrDefault().Date.Year;
@@ -247,7 +247,7 @@ namespace PortableApp.ViewModels{
 
             if (CommonViewManagementFunctions.GetVisibilty4Feature("SectionTaxDetailsVisibility"))
             {
-                MainMenuItems.Add(new MenuItemViewModel() { PageTitle = "LanlaRa.Resources.AppResources._fliapp__MenuItem_TAXMOT", PageDescription = "Subtitle", PageName = "TaxMot", PageIconImagePath = "/Images/Icons/MOT.png" });
+                MainMenuItems.Add(new MenuItemViewModel() { PageTitle = AppResources._fliapp__MenuItem_TAXMOT, PageDescription = "Subtitle", PageName = "TaxMot", PageIconImagePath = "/Images/Icons/MOT.png" });
             }
             
             if (CommonViewManagementFunctions.GetVisibilty4Feature("SectionExtraCostsVisibility"))
@@ -438,6 +438,10 @@ namespace PortableApp.ViewModels{
 
             if (!error)
             {
+                Device.BeginInvokeOnMainThread(async () =>
+                {
+                    await GlobaleVariablen.currentContentPage.DisplayAlert(AppResources.Error, errorMessage, AppResources.OK);
+                });
                 return;
             }
             sendChangePassword(oldPassword, newPassword);
@@ -509,7 +513,7 @@ namespace PortableApp.ViewModels{
                 XmlReader reader = XmlReader.Create(new StringReader(s));
                 reader.Read();
                 MileageInformation = (List<MileageData>)serializer1.Deserialize(reader);
-                MileageInformation.Sort(delegate(MileageData p1, MileageData p2) { return -p1.RegistrationDate.GetValueOrDefault().CompareTo(p2.RegistrationDate.Value); }); // sorts by date
+                MileageInformation.Sort(delegate(MileageData p1, MileageData p2) { return -p1.RegistrationDate.GetValueOrDefault().CompareTo(p2.RegistrationDate.GetValueOrDefault()); }); // sorts by date
                 foreach (MileageData md in MileageInformation)
                 {
                     md.MileageUnit = User.UnitOfMeasurment;
@@ -527,7 +531,7 @@ namespace PortableApp.ViewModels{
                 MileageInformation = GlobaleVariablen.db.loadMileageData();
                 if (MileageInformation != null && MileageInformation.Count > 0)
                 {
-                    MileageInformation.Sort(delegate(MileageData p1, MileageData p2) { return -p1.RegistrationDate.GetValueOrDefault().CompareTo(p2.RegistrationDate.Value); }); // sorts by date
+                    MileageInformation.Sort(delegate(MileageData p1, MileageData p2) { return -p1.RegistrationDate.GetValueOrDefault().CompareTo(p2.RegistrationDate.GetValueOrDefault()); }); // sorts by date
                     foreach (MileageData md in MileageInformation)
                     {
                         md.MileageUnit = User.UnitOfMeasurment;
