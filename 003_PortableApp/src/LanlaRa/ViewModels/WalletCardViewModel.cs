@@ -237,18 +237,20 @@ namespace LanlaRa.ViewModels
            
             // IDs are built in a first pass so every section key exists in sectionIsOpen before
             // any click handler reads it. The two leading spaces are part of the key and the
-            // button text. Two services with the same description share one key.
+            // button text; the section's index leads the key, so two services with the same
+            // description keep their own keys.
             for (int i=0; i< WalletCardServices.Count;i++)
             {
                 string currentClickableId = "  "+WalletCardServices[i].ServiceDescription;
                 IDs.Add(currentClickableId);
-                sectionIsOpen[currentClickableId] = false;
+                sectionIsOpen[i + currentClickableId] = false;
             }
 
             for (int i=0; i< WalletCardServices.Count;i++)
             {
                 string id = IDs[i];
                 string headerText = id;
+                string key = i + id;
 
                 var headerButton = new Button()
                 {
@@ -275,10 +277,8 @@ namespace LanlaRa.ViewModels
                 
 				headerButton.Clicked += (sender, e) =>
 					{
-						// The button text is the same string as headerText, so reading either one
-						// gives the same dictionary key.
-						bool open = !sectionIsOpen[headerButton.Text];
-                        sectionIsOpen[headerText]=open;
+						bool open = !sectionIsOpen[key];
+                        sectionIsOpen[key]=open;
 
 						listView.IsEnabled = listView.IsVisible = open;
 
@@ -341,7 +341,7 @@ namespace LanlaRa.ViewModels
                 // The list height assumes every row is exactly ListViewRowHeight, for example 5
                 // rows × 24 = 120.
                 double Ssheight = supplierCells.Count * ListViewRowHeight;
-                sectionDetailHeights[headerText] = Ssheight;
+                sectionDetailHeights[key] = Ssheight;
                 listView.ItemTemplate = new DataTemplate(typeof(CustomViewCell));
                 // A tap acts on SelectedItem, so it relies on the tapped row already being
                 // selected when this runs.
