@@ -16,9 +16,8 @@ namespace DriverDS
         {
             get
             {
-                // Throws InvalidOperationException when TankingDateTime is null. Format "d" is the
-                // current culture's short date.
-                return TankingDateTime.Value.ToString("d");
+                // Empty when TankingDateTime is null. Format "d" is the current culture's short date.
+                return TankingDateTime.HasValue ? TankingDateTime.Value.ToString("d") : "";
             }
         }
 
