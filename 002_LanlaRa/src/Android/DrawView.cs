@@ -34,7 +34,7 @@ namespace LanlaRa.Android
 
         public DrawView(Context context) : base(context)
         {
-            Task.Run(() => { SetBackgroundResource(Resource.Drawable.car); });
+            Device.BeginInvokeOnMainThread(() => { SetBackgroundResource(Resource.Drawable.car); });
             Start();
         }
 
@@ -145,6 +145,10 @@ namespace LanlaRa.Android
         {
             try
             {
+                if (tmpSketchBitmap != null)
+                {
+                    tmpSketchBitmap.Recycle();
+                }
                 tmpSketchBitmap = Bitmap.CreateBitmap(v.Width, v.Height, Bitmap.Config.Argb8888);
                 tmpSketchCanvas = new Canvas(tmpSketchBitmap);
                 // Calling Layout with the current bounds makes sure Draw renders at the view's
