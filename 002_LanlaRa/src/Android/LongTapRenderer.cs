@@ -116,7 +116,8 @@ namespace LanlaRa.Android
         public override bool OnDown(MotionEvent e)
         {
             System.Console.WriteLine("OnDown");
-            
+            // A new gesture starts its own scroll count, so separate short drags do not add up.
+            GlobaleVariablen.countScroll = 0;
 
             return base.OnDown(e);
         }
