@@ -156,9 +156,8 @@ namespace LanlaRa.Android
 
             if (requestCode == RequestIdPermissionTakePicture)
             {
-                Boolean permitted = true;
-                // An empty grantResults, as when the request is cancelled, leaves permitted true
-                // and goes on to MainTasks.
+                // An empty grantResults, as when the request is cancelled, counts as denied.
+                Boolean permitted = grantResults.Length > 0;
                 foreach (Permission mm in grantResults)
                 {
                     if (mm != Permission.Granted)
@@ -216,6 +215,7 @@ namespace LanlaRa.Android
             if (!Media.Current.IsCameraAvailable)
             {
                 System.Console.WriteLine("No camera!");
+                OnBackPressed();
                 return;
             }
 
@@ -238,7 +238,10 @@ namespace LanlaRa.Android
             }
             else
             {
-                StorePicture(file.GetStream());
+                using (Stream stream = file.GetStream())
+                {
+                    StorePicture(stream);
+                }
             }
 
         }
@@ -341,6 +344,7 @@ namespace LanlaRa.Android
             if (!Media.Current.IsPickPhotoSupported)
             {
                 System.Console.WriteLine("No camera!");
+                OnBackPressed();
                 return;
             }
 
