@@ -1118,20 +1118,23 @@ namespace LanlaRa.Android
         // Load the settings keys and values from the SQLite database
         public Dictionary<string, string> loadUserSettings()
         {
-            Dictionary<string, string> settings = new Dictionary<string, string>();
-
-            if (TableExists("UserSettings", db))
+            lock (locker)
             {
-                foreach (UserSettings us in db.Table<UserSettings>())
+                Dictionary<string, string> settings = new Dictionary<string, string>();
+
+                if (TableExists("UserSettings", db))
                 {
-                    string key = us.Key;
-                    string value = us.Value;
+                    foreach (UserSettings us in db.Table<UserSettings>())
+                    {
+                        string key = us.Key;
+                        string value = us.Value;
 
-                    settings[key] = value;
+                        settings[key] = value;
+                    }
                 }
-            }
 
-            return settings;
+                return settings;
+            }
         }
 
         public int Execute(string s)
