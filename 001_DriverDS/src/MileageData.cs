@@ -18,9 +18,9 @@ namespace DriverDS
         {
             get
             {
-                // Throws when RegistrationDate is null; "d" gives the current culture's short
+                // Empty when RegistrationDate is null; "d" gives the current culture's short
                 // date.
-                return RegistrationDate.Value.ToString("d");
+                return RegistrationDate.HasValue ? RegistrationDate.Value.ToString("d") : "";
             }
         }
         public decimal MileageValue { get; set; }

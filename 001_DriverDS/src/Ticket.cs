@@ -22,7 +22,7 @@ namespace DriverDS
             Status = "";
             StatusId = 0;
             SubjectTitle = "";
-            // Leaves LastUpdated null, so LastUpdated_DisplayLoc throws until a date is set.
+            // Leaves LastUpdated null, so LastUpdated_DisplayLoc is empty until a date is set.
             LastUpdated = new DateTime?();
             From = "";
             To = "";
@@ -46,8 +46,8 @@ namespace DriverDS
         {
             get
             {
-                // "g" is the current culture's short date plus short time.
-                return LastUpdated.Value.ToString("g");
+                // "g" is the current culture's short date plus short time; empty without a date.
+                return LastUpdated.HasValue ? LastUpdated.Value.ToString("g") : "";
             }
         }
         public string From { get; set; }

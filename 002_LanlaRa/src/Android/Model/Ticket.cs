@@ -44,13 +44,13 @@ namespace LanlaRa.Android.Model
         public string SubjectTitle { get; set; }
         public DateTime? LastUpdated { get; set; }
         /// <summary>
-        /// LastUpdated is null from the constructor, and Value then throws, so read this only once
-        /// a date is set.
+        /// LastUpdated is null from the constructor, and this is then empty.
         /// </summary>
         public string LastUpdated_DisplayLoc
         {
             get
             {
+                if (!LastUpdated.HasValue) return "";
                 DateTime d = LastUpdated.Value;
 
                 // "g" gives the current culture's short date and short time.
