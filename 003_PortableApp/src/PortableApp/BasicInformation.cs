@@ -215,7 +215,7 @@ namespace PortableApp
 			GlobaleVariablen.witnessesBool = false;
 
 			// ---------------------------------------------------- background ---------------------------------------------
-			Task.Run(() => {BackgroundImage = "back2.png"; });
+			Device.BeginInvokeOnMainThread(() => {BackgroundImage = "back2.png"; });
 
 
 			NavigationPage.SetHasNavigationBar (this, false);

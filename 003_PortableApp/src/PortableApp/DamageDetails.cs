@@ -62,8 +62,8 @@ namespace PortableApp
 			// Counts this page as open; the back arrow decrements it again, so every forward push
 			// must be matched by one pop through that arrow.
 			GlobaleVariablen.damageReportClose++;
-			// These property sets run off the UI thread.
-			Task.Run(() =>
+			// These property sets run on the UI thread once the constructor is done.
+			Device.BeginInvokeOnMainThread(() =>
 				{
 					BackgroundImage = "back2.png";
 					if (fourCirclesNeeded)

@@ -70,7 +70,7 @@ namespace PortableApp
 			// Every constructed page adds one to damageReportClose, and the back arrow takes one
 			// away again before popping.
 			GlobaleVariablen.damageReportClose++;
-            Task.Run(() => { BackgroundImage = "back2.png"; });
+            Device.BeginInvokeOnMainThread(() => { BackgroundImage = "back2.png"; });
             this.opposingDrivers = opposingDrivers;
             this.witnesses = witnesses;
             InitializeComponent();

@@ -23,7 +23,7 @@ namespace PortableApp
             // built. Cancel, Done and Clear do not decrement it.
             GlobaleVariablen.damageReportClose++;
 
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 BackgroundImage = "back2.png";
             });

@@ -99,9 +99,8 @@ namespace PortableApp
 			// field.
 			GlobaleVariablen.isMyCarSelected = yourCarBool;
 
-			// Assigning the background inside Task.Run runs the setter on a thread-pool thread
-			// rather than the UI thread.
-			Task.Run (() => {
+			// The background is set on the UI thread once the constructor is done.
+			Device.BeginInvokeOnMainThread (() => {
                 BackgroundImage = "back2.png";
             });
 

@@ -29,7 +29,7 @@ namespace PortableApp
 			sv = new ScrollView();
 			// The counter goes up each time this page is constructed.
 			GlobaleVariablen.onBackClose++;
-			Task.Run(()=>BackgroundImage="back2.png");           
+			Device.BeginInvokeOnMainThread(()=>BackgroundImage="back2.png");           
 			this.initializeComponent();
 		}
 

@@ -22,7 +22,7 @@ namespace PortableApp
             // constructed.
             GlobaleVariablen.damageReportClose++;
 
-            Task.Run(() =>
+            Device.BeginInvokeOnMainThread(() =>
             {
                 BackgroundImage = "back2.png";
             });
