@@ -71,7 +71,7 @@ namespace PortableApp
 			p.SelectedIndex = 0;
 
 			// The match is by plate text, so with duplicate plates the last matching vehicle wins.
-			// IsBusy is set here but not cleared in this handler.
+			// IsBusy is set while the chosen vehicle's data loads and cleared when the handler ends.
 			p.SelectedIndexChanged += (object senderO, EventArgs e)=>
 			{
 			    GlobaleVariablen.activityPage.IsBusy = true;
@@ -87,6 +87,7 @@ namespace PortableApp
 						p.IsVisible = false;
 					}
 				}
+				GlobaleVariablen.activityPage.IsBusy = false;
 			};		
 			Entry mileEnt = new Entry {TextColor=Color.Black, BackgroundColor=Color.FromHex("D8D8D8")};
 			Button ok= new Button { Text="OK",TextColor = Color.White,BackgroundColor = Color.FromHex("005eac"),Scale=0.8,Font =Font.SystemFontOfSize(12)};
@@ -224,11 +225,10 @@ namespace PortableApp
 					layout.Children.Add(mileage);
 					list.Children.Add(layout);
 					list.Children.Add(space);
-					// Busy is cleared only inside the loop, so with no mileage entries the
-					// indicator stays busy.
-					GlobaleVariablen.activityPage.IsBusy = false;
 
 				}
+				// Busy is cleared after the loop, so also when there are no mileage entries.
+				GlobaleVariablen.activityPage.IsBusy = false;
 
 		}
 		void ic()
