@@ -123,9 +123,6 @@ namespace PortableApp.ViewModels
 		{
 			// Opening this page bumps the back-close counter once per call.
 			GlobaleVariablen.onBackClose += 1;
-			// This toggle counter is captured by every card's button handler, so all cards share
-			// one counter. It starts even, so the first click shows the events.
-			int countFleetbtn = 2;
 
 			FuelCardLayout FuelCardView = new FuelCardLayout ();
 
@@ -223,7 +220,8 @@ namespace PortableApp.ViewModels
 				FCTable.Children.Add(this.BuildFrame(AppResources.ProductCoverage, true, fontSize), 0, 4);
 				FCTable.Children.Add(this.BuildFrame(AppResources.AreaCoverage, true, fontSize), 0, 5);
 
-				// A null or empty field shows "-", so no cell in the value column is ever blank.
+				// A null or empty field, or a missing valid-since date, shows "-", so no cell in the
+				// value column is ever blank.
 				if (this.FuelcardItems[i].CardNumber != null && this.FuelcardItems[i].CardNumber!=String.Empty ) 
 				{
 				FCTable.Children.Add(this.BuildFrame(this.FuelcardItems[i].CardNumber, false, fontSize), 1, 0);
@@ -251,7 +249,7 @@ namespace PortableApp.ViewModels
 					FCTable.Children.Add(this.BuildFrame("-", false, fontSize), 1, 2);
 				}
 
-				if (this.FuelcardItems[i].ValidFrom != null && this.FuelcardItems[i].ValidFrom!=String.Empty ) 
+				if (this.FuelcardItems[i].ShowValidFrom && this.FuelcardItems[i].ValidFrom != null && this.FuelcardItems[i].ValidFrom!=String.Empty ) 
 				{
 				// ValidFrom holds the date text made with format "d" in AddFuelcardItems. It is
 				// parsed back here and written as day/month/year without leading zeros, for
@@ -327,7 +325,7 @@ namespace PortableApp.ViewModels
 						FCTable.Children.Add(this.BuildFrame("-", false, fontSize), 1, 1);
 					}
 
-					if (this.FuelcardItems[i].ValidFrom != null && this.FuelcardItems[i].ValidFrom!=String.Empty ) 
+					if (this.FuelcardItems[i].ShowValidFrom && this.FuelcardItems[i].ValidFrom != null && this.FuelcardItems[i].ValidFrom!=String.Empty ) 
 					{
 						FCTable.Children.Add(this.BuildFrame(DateTime.Parse(this.FuelcardItems[i].ValidFrom).Day + "/" + DateTime.Parse(this.FuelcardItems[i].ValidFrom).Month + "/" + DateTime.Parse(this.FuelcardItems[i].ValidFrom).Year, false, fontSize), 1, 2);
 					}
@@ -362,6 +360,9 @@ namespace PortableApp.ViewModels
 				// one event.
 				if (this.FuelcardItems [i].Events.Count > 0) 
 				{
+				// Each card's button has its own toggle counter. It starts even, so the first
+				// click shows the events.
+				int countFleetbtn = 2;
 				Grid FCTable2 = new Grid {
 					RowSpacing = 0,
 					ColumnSpacing = 0,
@@ -411,13 +412,11 @@ namespace PortableApp.ViewModels
 					BorderRadius = 2,
 				};
 				header.Clicked += (object sender, EventArgs e) => {
-						// An even counter expands and an odd one collapses. Because the counter is
-						// shared, one card's clicks change what the next click on another card
-						// does.
+						// An even counter expands and an odd one collapses.
 						if(countFleetbtn % 2 == 0) {
-					// The height scales with the child count and the counter. For example, 10
-					// children with a counter of 2 give 10*2*100 = 2000.
-					FuelCardView.HeightRequest = FuelCardLayout.Children.Count * countFleetbtn * 100;
+					// The height scales with the child count. For example, 10 children give
+					// 10*2*100 = 2000.
+					FuelCardView.HeightRequest = FuelCardLayout.Children.Count * 2 * 100;
 							FCTable2.IsEnabled = true;
 							FCTable2.IsVisible = true;
 							header.Image = new Xamarin.Forms.FileImageSource() { File = "minus.png"};
