@@ -82,6 +82,19 @@ namespace Tests
         }
 
         [Fact]
+        public void J10_tickets_load_online_after_an_offline_try_found_none_stored()
+        {
+            using var service = new Service();
+            using var phone = DeviceSession.OnQuickMenu(service);
+            // The FAQ tile checks the network, so the Messages tile then takes the offline path with nothing stored.
+            phone.Send("network off", "tap \"Search FAQ\"", "back");
+            Assert.Contains("alert: Error | The server is not reachable. Please check your internet connection. [OK]", phone.Send("tap Messages"));
+            phone.Send("answer OK", "network on", "tap Messages");
+            if (phone.Screen.Contains("alert: ")) phone.Send("answer OK");
+            Assert.Equal(17, Rows(phone.Send("tap Messages")).Length);
+        }
+
+        [Fact]
         public void J11_shows_a_ticket_and_opens_its_attachments()
         {
             using var service = new Service();

@@ -452,6 +452,8 @@ namespace PortableApp.ViewModels
                     }
                     else
                     {
+                        // Nothing stored: the list stays empty, not null, for the next load.
+                        Tickets = new List<Ticket>();
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
