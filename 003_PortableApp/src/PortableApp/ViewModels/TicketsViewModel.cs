@@ -415,9 +415,8 @@ namespace PortableApp.ViewModels
                     List<Ticket> ticketList = (List<Ticket>)x.Deserialize(reader);
                     ticketList.Sort(delegate(Ticket ticket1, Ticket ticket2)
                      {
-                        // Sorts newest first by LastUpdated; a ticket with no LastUpdated makes
-                        // ticket1.LastUpdated.Value throw, and the catch below handles it.
-                        return ticket2.LastUpdated.GetValueOrDefault().CompareTo(ticket1.LastUpdated.Value);
+                        // Sorts newest first by LastUpdated; a ticket with no LastUpdated sorts last.
+                        return ticket2.LastUpdated.GetValueOrDefault().CompareTo(ticket1.LastUpdated.GetValueOrDefault());
                      });
                     if (!reloadPage)
                     {
