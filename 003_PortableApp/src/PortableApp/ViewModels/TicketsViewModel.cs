@@ -396,6 +396,10 @@ namespace PortableApp.ViewModels
             catch (Exception ex)
             {
                 GlobaleVariablen.activityPage.IsBusy = false;
+                Device.BeginInvokeOnMainThread(async () =>
+                {
+                    await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
+                });
             }
         }
 
