@@ -173,6 +173,7 @@ namespace PortableApp.ViewModels
                         }
                         catch (Exception ex)
                         {
+                            UploadFailed();
                         }
                     }
                 }
@@ -243,7 +244,7 @@ namespace PortableApp.ViewModels
                         }
                         catch (Exception ex)
                         {
-
+                            UploadFailed();
                         }
                     }
                 }
@@ -265,9 +266,9 @@ namespace PortableApp.ViewModels
 
         /// <summary>
         /// Each successful part sends the next one from inside this call, so one file's parts nest
-        /// as recursive calls.
+        /// as recursive calls, and a failed call reaches the catch around the call that started it.
         /// </summary>
-        private async void UploadFilePartCompleted(string s)
+        private void UploadFilePartCompleted(string s)
         {
             if (s != string.Empty)
             {
@@ -327,10 +328,23 @@ namespace PortableApp.ViewModels
                         }
                         catch (Exception ex)
                         {
+                            UploadFailed();
                         }
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A failed upload call ends the upload: the overlay closes and the user is told.
+        /// </summary>
+        private void UploadFailed()
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                await GlobaleVariablen.overlay.Navigation.PopAsync();
+                await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
+            });
         }
 
         /// <summary>
