@@ -155,6 +155,11 @@ namespace Tests
             Assert.StartsWith("TICKET 1038 user=driver1 parent=1035 ", service.WaitFor("TICKET 1038"));
             Assert.Single(Rows(phone.Send("show")), r => r.Contains("Damage to rear bumper"));
             Assert.Contains("label: 1038", phone.Send("tap \"Damage to rear bumper\""));
+
+            // The service is gone: the submit fails and the user is told.
+            phone.Send("tap Respond", Text + " Any news now?");
+            service.Dispose();
+            Assert.Contains("alert: Error | The server is not reachable. Please check your internet connection. [OK]", phone.Send("tap Submit", "wait 1000"));
         }
 
         [Fact]

@@ -225,8 +225,8 @@ namespace PortableApp
         }
 
         /// <summary>
-        /// Any exception from submitting is swallowed, and then IsBusy is not reset to false, so
-        /// the busy state stays on.
+        /// If submitting throws, IsBusy is reset as well and the user is told that the server is
+        /// not reachable.
         /// </summary>
         async public Task sendTicket()
         {
@@ -235,7 +235,11 @@ namespace PortableApp
                 App.ViewModel.Tickets.SubmitNewTicket();
                 GlobaleVariablen.activityPage.IsBusy = false;
             }
-            catch(Exception) { }
+            catch(Exception)
+            {
+                GlobaleVariablen.activityPage.IsBusy = false;
+                Device.BeginInvokeOnMainThread(() => DisplayAlert(Resources.AppResources.Error, Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, Resources.AppResources.OK));
+            }
         }
 
         public void reloadAttachments()
