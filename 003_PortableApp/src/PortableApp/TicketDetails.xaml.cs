@@ -14,7 +14,7 @@ namespace PortableApp
             
             GlobaleVariablen.onBackClose++;
             NavigationPage.SetHasNavigationBar(this, false);
-            Task.Run(() => { this.BackgroundImage = "back2.png"; });
+            Device.BeginInvokeOnMainThread(() => { this.BackgroundImage = "back2.png"; });
              Label Heading = new Label() { Text = "FL Mobility Control", TextColor = Color.Black, };
             Label lbl_Head = new Label() { Text = AppResources._fliapp__PageTitle_TicketDetails, TextColor = Color.White, Font = Font.SystemFontOfSize(25) };
                Label subject = new Label() { Text = ticket.SubjectTitle, TextColor = Color.Black, Font = Font.SystemFontOfSize(18)};
