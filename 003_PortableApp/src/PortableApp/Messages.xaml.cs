@@ -219,9 +219,8 @@ namespace PortableApp
             GlobaleVariablen.MessagesListView.ItemsSource = App.ViewModel.Tickets.ConversationItems;
             GlobaleVariablen.MessagesListView.ItemTemplate = new DataTemplate(() => new MessageCell());
             GlobaleVariablen.MessagesListView.RowHeight = 105;
-            // Each new Messages page adds another handler to the shared list view and never
-            // removes it. After several constructions, a single tap runs onItemTapped once per
-            // handler.
+            // TicketsViewModel.loadContent gives each new Messages page a new list view, so this
+            // is its only handler.
             GlobaleVariablen.MessagesListView.ItemTapped += async(object sender, ItemTappedEventArgs e) =>
             {
                 await onItemTapped(sender, e);
@@ -318,9 +317,9 @@ namespace PortableApp
                 }
             };
 
-			// The background image is set from a thread-pool task, so it may be applied after the
+			// The background image is set on the main thread, so it may be applied after the
 			// content has been assigned.
-			Task.Run (() => { BackgroundImage = "back2.png"; });
+			Device.BeginInvokeOnMainThread (() => { BackgroundImage = "back2.png"; });
 			Content = grid;
 
             // Construction ends with the busy flag off and scroll checking enabled. The load tasks
@@ -392,8 +391,8 @@ namespace PortableApp
         }
 
         /// <summary>
-        /// Unlike getMessagesData, this method never clears IsBusy after a successful load. The
-        /// flag is reset only when an exception reaches one of the catch blocks.
+        /// Unlike getMessagesData, this method does not clear IsBusy itself; after a successful
+        /// load TicketsViewModel.TicketsCompleted clears it.
         /// </summary>
         private async Task getMoreMessagesData()
         {
