@@ -42,8 +42,8 @@ namespace PortableApp
 
         public void reload() {
             title.Text = "Upload file " + _currentFile + " / " + _fileCount;
-            // Rounds the fraction before scaling, so 0.4567 becomes 0.46 and shows as 46%.
-            progress.Text = (Math.Round(_uploadProgress, 2)*100) + "%";
+            // Scales the fraction before rounding, so 0.4567 becomes 45.67 and shows as 46%.
+            progress.Text = Math.Round(_uploadProgress * 100) + "%";
         }
     }
 }
