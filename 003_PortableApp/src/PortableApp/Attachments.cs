@@ -168,9 +168,9 @@ namespace PortableApp
 
 				} catch (Exception r){
 					Navigation.PopModalAsync ();
+					return;
 				}
-				// Runs after either branch, including after the alert and after the catch already
-				// popped.
+				// Runs after either branch, including after the alert; the catch pops and returns instead.
 				App.Navigation.PopModalAsync ();
 			};
 			// Panel height is a third of GlobaleVariablen.screensizeHeigh, e.g. 1920 gives 640.
