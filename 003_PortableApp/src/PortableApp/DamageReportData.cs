@@ -158,7 +158,7 @@ namespace PortableApp
         {
             StringBuilder sb = new StringBuilder();
 
-            sb.Append("<h4>"+AppResources._fliapp__MenuItem_DamageReport+"</h3><p><table>");
+            sb.Append("<h4>"+AppResources._fliapp__MenuItem_DamageReport+"</h4><p><table>");
 
             int i = 0;
             String color = "";
