@@ -180,5 +180,15 @@ namespace Tests
             foreach (var name in names)
                 Assert.Matches($@"^ATTACHMENT \d+ ticket={id} name={name} size=[1-9]\d* type=image/png\b", Attachment(service, name));
         }
+
+        [Fact]
+        public void J27_A_report_the_service_cannot_take_is_not_lost_silently()
+        {
+            using var service = new Service();
+            using var phone = Open(service);
+            Assert.Contains("[SendReport] ==", phone.Send(Forward, Forward, "type 5 Ring road, Exit 12"));
+            service.Dispose();
+            Assert.Contains("alert: Error | The server is not reachable. Please check your internet connection. [OK]", phone.Send("tap 11", "wait 1000"));
+        }
     }
 }

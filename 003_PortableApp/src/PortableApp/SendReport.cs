@@ -339,7 +339,7 @@ namespace PortableApp
         }
 
         /// <summary>
-        /// Submission errors are swallowed, so the user gets no feedback if SubmitNewTicket throws.
+        /// If SubmitNewTicket throws, the user is told that the server is not reachable.
         /// </summary>
         public async Task sendTicket()
         {
@@ -348,7 +348,9 @@ namespace PortableApp
                 App.ViewModel.Tickets.SubmitNewTicket();                
             }
             catch(Exception)
-            { }
+            {
+                Device.BeginInvokeOnMainThread(() => DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK));
+            }
         }
 
         #region -----Variables-----
