@@ -40,9 +40,9 @@ namespace PortableApp
             GlobaleVariablen.damageReportClose += 1;
             NavigationPage.SetHasNavigationBar(this, false);
 
-            // Setting BackgroundImage from a pool thread means it may be applied after the
+            // Setting BackgroundImage on the main thread means it may be applied after the
             // constructor returns.
-            Task.Run(() => { BackgroundImage = "back2.png"; });           
+            Device.BeginInvokeOnMainThread(() => { BackgroundImage = "back2.png"; });           
 
             adress_ed = new Editor
             {
