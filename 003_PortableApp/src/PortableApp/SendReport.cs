@@ -168,8 +168,7 @@ namespace PortableApp
                 Spacing = 25
             };
 
-            // The indicator is never bound to IsBusy, so it does not reflect the sending state set
-            // in sendReport.
+            // The indicator runs while IsBusy is set in sendReport.
             var activityMonitor = new ActivityIndicator
             {
                 Color = Color.Black,
@@ -177,6 +176,7 @@ namespace PortableApp
                 MinimumHeightRequest = 200,
                 MinimumWidthRequest = 200
             };
+            activityMonitor.SetBinding(ActivityIndicator.IsRunningProperty, "IsBusy");
 
             // Back tap pops the app-wide navigation stack, not this page's own Navigation.
             imageButtonBackward.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => { App.Navigation.PopAsync(); }) });
