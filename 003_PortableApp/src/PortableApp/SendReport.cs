@@ -108,9 +108,8 @@ namespace PortableApp
                 TextColor = Color.Black
             };
 
-            // The date comes from UTC while the time below is converted to local time, so near
-            // midnight the two can fall on different days.
-            datePicker.Date = DateTime.UtcNow;
+            // Both the date and the time below are local, so they fall on the same day.
+            datePicker.Date = DateTime.Now;
             timePicker.Time = DateTime.SpecifyKind(DateTime.UtcNow, DateTimeKind.Utc).ToLocalTime().TimeOfDay;
 
             var sb = new Button()
@@ -297,9 +296,9 @@ namespace PortableApp
                 GlobaleVariablen.dr.AccidentAddress = adress_ed.Text;
                 GlobaleVariablen.dr.AccidentDescription = accident_ed.Text;
 
-                // Builds text such as "2016/3/7 14:5:0Z"; the trailing Z makes DateTime.Parse
-                // treat the picked time as UTC and return it in local time.
-                string valueToConvert = datePicker.Date.Year + "/" + datePicker.Date.Month + "/" + datePicker.Date.Day + " " + timePicker.Time.Hours + ":" + timePicker.Time.Minutes + ":" + timePicker.Time.Seconds + "Z";
+                // Builds text such as "2016/3/7 14:5:0", which DateTime.Parse reads as the picked
+                // local date and time.
+                string valueToConvert = datePicker.Date.Year + "/" + datePicker.Date.Month + "/" + datePicker.Date.Day + " " + timePicker.Time.Hours + ":" + timePicker.Time.Minutes + ":" + timePicker.Time.Seconds;
                 GlobaleVariablen.dr.AccidentDateTime = DateTime.Parse(valueToConvert);
 
                 string Body = GlobaleVariablen.dr.getHTMLReport(App.ViewModel.CurrentVehicle);
@@ -307,8 +306,7 @@ namespace PortableApp
                 App.ViewModel.Tickets.CreateNewTicket();
                 var NewTicket = App.ViewModel.Tickets.NewTicket;
 
-                // Subject uses day/month/year of the parsed value, which is local time after the Z
-                // conversion above.
+                // Subject uses day/month/year of the picked date.
                 NewTicket.SubjectTitle = AppResources._fliapp__MenuItem_DamageReport + " " + GlobaleVariablen.dr.AccidentDateTime.Day + "/" + GlobaleVariablen.dr.AccidentDateTime.Month + "/" + GlobaleVariablen.dr.AccidentDateTime.Year;
                 NewTicket.Body = Body;
                 // Zero parent id marks this as a top-level ticket.
