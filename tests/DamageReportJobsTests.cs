@@ -182,6 +182,16 @@ namespace Tests
         }
 
         [Fact]
+        public void J27_The_picked_date_and_time_are_sent_as_picked_on_a_phone_behind_UTC()
+        {
+            using var service = new Service();
+            using var phone = DeviceSession.OnQuickMenu(service, timeZone: "America/New_York");
+            phone.Send("tap More", "tap \"Damage report\"", Forward, Forward, "pick 9 2026-03-07", "pick 10 00:30", "tap 11");
+            Assert.EndsWith(" subject=Damage report 7/3/2026", service.WaitFor("TICKET"));
+            Assert.Contains("<td>03/07/2026 00:30:00</td>", service.WaitFor("TEXT "));
+        }
+
+        [Fact]
         public void J27_A_report_the_service_cannot_take_is_not_lost_silently()
         {
             using var service = new Service();

@@ -59,7 +59,8 @@ namespace Tests
 
     /// <summary>
     /// The phone: the device stand-in running the app against a service, with its own HOME (pass the
-    /// HOME of an earlier session to start again on the same storage). Screen is the last screen printed.
+    /// HOME of an earlier session to start again on the same storage; a time zone for the phone as TZ names
+    /// it, else the machine's). Screen is the last screen printed.
     /// </summary>
     public sealed class DeviceSession : IDisposable
     {
@@ -71,16 +72,18 @@ namespace Tests
         public string Home { get; }
         public string Screen { get; private set; }
 
-        public DeviceSession(Service service, string home = null)
+        public DeviceSession(Service service, string home = null, string timeZone = null)
         {
             ownHome = home == null;
             Home = home ?? Directory.CreateTempSubdirectory("phone-home-").FullName;
-            process = Start("Device", "", new Dictionary<string, string>
+            var environment = new Dictionary<string, string>
             {
                 ["MOBILITY_SERVICE_URL"] = service.Url,
                 ["SSL_CERT_FILE"] = service.CertPem,
                 ["HOME"] = Home,
-            });
+            };
+            if (timeZone != null) environment["TZ"] = timeZone;
+            process = Start("Device", "", environment);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) output.Add(e.Data); else output.CompleteAdding(); };
             process.ErrorDataReceived += (s, e) => { lock (errors) errors.AppendLine(e.Data); };
             process.BeginOutputReadLine();
@@ -92,9 +95,9 @@ namespace Tests
         /// A phone on which the user has logged in online with Start123 and closed the first broadcast
         /// message (if any) with OK: it shows the QuickMenu.
         /// </summary>
-        public static DeviceSession OnQuickMenu(Service service, string user = "driver1", string home = null)
+        public static DeviceSession OnQuickMenu(Service service, string user = "driver1", string home = null, string timeZone = null)
         {
-            var phone = new DeviceSession(service, home);
+            var phone = new DeviceSession(service, home, timeZone);
             phone.Send($"type 1 {user}", "type 2 Start123", "tap Login");
             if (phone.Screen.Contains("[BroadcastMessageDispl]")) phone.Send("tap OK");
             Assert.Contains("[QuickMenu] ==", phone.Screen);
