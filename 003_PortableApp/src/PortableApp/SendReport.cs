@@ -40,9 +40,9 @@ namespace PortableApp
             GlobaleVariablen.damageReportClose += 1;
             NavigationPage.SetHasNavigationBar(this, false);
 
-            // Setting BackgroundImage from a pool thread means it may be applied after the
+            // Setting BackgroundImage on the main thread means it may be applied after the
             // constructor returns.
-            Task.Run(() => { BackgroundImage = "back2.png"; });           
+            Device.BeginInvokeOnMainThread(() => { BackgroundImage = "back2.png"; });           
 
             adress_ed = new Editor
             {
@@ -108,9 +108,8 @@ namespace PortableApp
                 TextColor = Color.Black
             };
 
-            // The date comes from UTC while the time below is converted to local time, so near
-            // midnight the two can fall on different days.
-            datePicker.Date = DateTime.UtcNow;
+            // Both the date and the time below are local, so they fall on the same day.
+            datePicker.Date = DateTime.Now;
             timePicker.Time = DateTime.SpecifyKind(DateTime.UtcNow, DateTimeKind.Utc).ToLocalTime().TimeOfDay;
 
             var sb = new Button()
@@ -168,8 +167,7 @@ namespace PortableApp
                 Spacing = 25
             };
 
-            // The indicator is never bound to IsBusy, so it does not reflect the sending state set
-            // in sendReport.
+            // The indicator runs while IsBusy is set in sendReport.
             var activityMonitor = new ActivityIndicator
             {
                 Color = Color.Black,
@@ -177,6 +175,7 @@ namespace PortableApp
                 MinimumHeightRequest = 200,
                 MinimumWidthRequest = 200
             };
+            activityMonitor.SetBinding(ActivityIndicator.IsRunningProperty, "IsBusy");
 
             // Back tap pops the app-wide navigation stack, not this page's own Navigation.
             imageButtonBackward.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => { App.Navigation.PopAsync(); }) });
@@ -297,9 +296,9 @@ namespace PortableApp
                 GlobaleVariablen.dr.AccidentAddress = adress_ed.Text;
                 GlobaleVariablen.dr.AccidentDescription = accident_ed.Text;
 
-                // Builds text such as "2016/3/7 14:5:0Z"; the trailing Z makes DateTime.Parse
-                // treat the picked time as UTC and return it in local time.
-                string valueToConvert = datePicker.Date.Year + "/" + datePicker.Date.Month + "/" + datePicker.Date.Day + " " + timePicker.Time.Hours + ":" + timePicker.Time.Minutes + ":" + timePicker.Time.Seconds + "Z";
+                // Builds text such as "2016/3/7 14:5:0", which DateTime.Parse reads as the picked
+                // local date and time.
+                string valueToConvert = datePicker.Date.Year + "/" + datePicker.Date.Month + "/" + datePicker.Date.Day + " " + timePicker.Time.Hours + ":" + timePicker.Time.Minutes + ":" + timePicker.Time.Seconds;
                 GlobaleVariablen.dr.AccidentDateTime = DateTime.Parse(valueToConvert);
 
                 string Body = GlobaleVariablen.dr.getHTMLReport(App.ViewModel.CurrentVehicle);
@@ -307,8 +306,7 @@ namespace PortableApp
                 App.ViewModel.Tickets.CreateNewTicket();
                 var NewTicket = App.ViewModel.Tickets.NewTicket;
 
-                // Subject uses day/month/year of the parsed value, which is local time after the Z
-                // conversion above.
+                // Subject uses day/month/year of the picked date.
                 NewTicket.SubjectTitle = AppResources._fliapp__MenuItem_DamageReport + " " + GlobaleVariablen.dr.AccidentDateTime.Day + "/" + GlobaleVariablen.dr.AccidentDateTime.Month + "/" + GlobaleVariablen.dr.AccidentDateTime.Year;
                 NewTicket.Body = Body;
                 // Zero parent id marks this as a top-level ticket.
@@ -339,7 +337,7 @@ namespace PortableApp
         }
 
         /// <summary>
-        /// Submission errors are swallowed, so the user gets no feedback if SubmitNewTicket throws.
+        /// If SubmitNewTicket throws, the user is told that the server is not reachable.
         /// </summary>
         public async Task sendTicket()
         {
@@ -348,7 +346,9 @@ namespace PortableApp
                 App.ViewModel.Tickets.SubmitNewTicket();                
             }
             catch(Exception)
-            { }
+            {
+                Device.BeginInvokeOnMainThread(() => DisplayAlert(AppResources.Error, AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, AppResources.OK));
+            }
         }
 
         #region -----Variables-----

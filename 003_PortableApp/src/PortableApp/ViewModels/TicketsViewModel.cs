@@ -173,6 +173,7 @@ namespace PortableApp.ViewModels
                         }
                         catch (Exception ex)
                         {
+                            UploadFailed();
                         }
                     }
                 }
@@ -243,7 +244,7 @@ namespace PortableApp.ViewModels
                         }
                         catch (Exception ex)
                         {
-
+                            UploadFailed();
                         }
                     }
                 }
@@ -265,9 +266,9 @@ namespace PortableApp.ViewModels
 
         /// <summary>
         /// Each successful part sends the next one from inside this call, so one file's parts nest
-        /// as recursive calls.
+        /// as recursive calls, and a failed call reaches the catch around the call that started it.
         /// </summary>
-        private async void UploadFilePartCompleted(string s)
+        private void UploadFilePartCompleted(string s)
         {
             if (s != string.Empty)
             {
@@ -327,10 +328,23 @@ namespace PortableApp.ViewModels
                         }
                         catch (Exception ex)
                         {
+                            UploadFailed();
                         }
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A failed upload call ends the upload: the overlay closes and the user is told.
+        /// </summary>
+        private void UploadFailed()
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                await GlobaleVariablen.overlay.Navigation.PopAsync();
+                await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
+            });
         }
 
         /// <summary>
@@ -396,6 +410,10 @@ namespace PortableApp.ViewModels
             catch (Exception ex)
             {
                 GlobaleVariablen.activityPage.IsBusy = false;
+                Device.BeginInvokeOnMainThread(async () =>
+                {
+                    await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
+                });
             }
         }
 
@@ -415,9 +433,8 @@ namespace PortableApp.ViewModels
                     List<Ticket> ticketList = (List<Ticket>)x.Deserialize(reader);
                     ticketList.Sort(delegate(Ticket ticket1, Ticket ticket2)
                      {
-                        // Sorts newest first by LastUpdated; a ticket with no LastUpdated makes
-                        // ticket1.LastUpdated.Value throw, and the catch below handles it.
-                        return ticket2.LastUpdated.GetValueOrDefault().CompareTo(ticket1.LastUpdated.Value);
+                        // Sorts newest first by LastUpdated; a ticket with no LastUpdated sorts last.
+                        return ticket2.LastUpdated.GetValueOrDefault().CompareTo(ticket1.LastUpdated.GetValueOrDefault());
                      });
                     if (!reloadPage)
                     {
@@ -452,6 +469,8 @@ namespace PortableApp.ViewModels
                     }
                     else
                     {
+                        // Nothing stored: the list stays empty, not null, for the next load.
+                        Tickets = new List<Ticket>();
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             await GlobaleVariablen.login.DisplayAlert(PortableApp.Resources.AppResources.Error, PortableApp.Resources.AppResources._fliapp_ServerIsNotReachablePleaseCheckYourInternet, PortableApp.Resources.AppResources.OK);
