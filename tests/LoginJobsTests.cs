@@ -45,6 +45,7 @@ namespace Tests
             var home = LoggedInBefore(service, "driver1");
             try
             {
+                Assert.DoesNotContain("Start123", File.ReadAllText(Directory.GetFiles(home, "lanveno.db3", SearchOption.AllDirectories).Single()));   // "save password" is off
                 using var phone = new DeviceSession(service, home);
                 phone.Send("network off");
                 Assert.Contains("[QuickMenu] ==", LogIn(phone, "DRIVER1", "Start123"));

@@ -994,7 +994,7 @@ namespace LanlaRa.Android
                 if (TableExists("LoginInfo", db))
                 {
                     LoginInfo loginInfo = db.Table<LoginInfo>().ElementAt(0);
-                    if (username.ToLower().Equals(loginInfo.Username.ToLower()) && password.Equals(loginInfo.Password))
+                    if (username.ToLower().Equals(loginInfo.Username.ToLower()) && PasswordMatches(password, loginInfo.Password))
                     {
                         return true;
                     }
@@ -1010,7 +1010,29 @@ namespace LanlaRa.Android
             }
         }
 
-        // Save login info to SQLite database
+        const string PasswordHashPrefix = "pbkdf2:";
+
+        // A salted PBKDF2 hash of the password: "pbkdf2:" + salt + ":" + hash, both Base64
+        static string HashPassword(string password)
+        {
+            byte[] salt = System.Security.Cryptography.RandomNumberGenerator.GetBytes(16);
+            byte[] hash = System.Security.Cryptography.Rfc2898DeriveBytes.Pbkdf2(password, salt, 100000, System.Security.Cryptography.HashAlgorithmName.SHA256, 32);
+            return PasswordHashPrefix + Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(hash);
+        }
+
+        // Compares with a stored hash, or with the password itself where it is saved (or stored before hashing)
+        static bool PasswordMatches(string password, string stored)
+        {
+            if (!stored.StartsWith(PasswordHashPrefix))
+            {
+                return password.Equals(stored);
+            }
+            string[] parts = stored.Substring(PasswordHashPrefix.Length).Split(':');
+            byte[] hash = System.Security.Cryptography.Rfc2898DeriveBytes.Pbkdf2(password, Convert.FromBase64String(parts[0]), 100000, System.Security.Cryptography.HashAlgorithmName.SHA256, 32);
+            return System.Security.Cryptography.CryptographicOperations.FixedTimeEquals(hash, Convert.FromBase64String(parts[1]));
+        }
+
+        // Save login info to SQLite database; without "save password" only a salted hash of the password is kept
         public void saveLogin(string username, string password, bool savepw)
         {
             lock (locker)
@@ -1022,7 +1044,7 @@ namespace LanlaRa.Android
                 {
                     LoginInfo lf = new LoginInfo();
                     lf.Username = username;
-                    lf.Password = password;
+                    lf.Password = savepw ? password : HashPassword(password);
                     lf.PasswordSaved = savepw;
                     db.Insert(lf);
                 }

@@ -803,7 +803,7 @@ namespace PortableApp.ViewModels{
         internal bool ValidatePassword(string password)
         {
             bool valid = false;
-            if (GlobaleVariablen.db.getSavedPassword().Equals(password))
+            if (GlobaleVariablen.db.offlineLogin(GlobaleVariablen.db.getSavedUsername(), password))
             {
                 valid = true;
             }
