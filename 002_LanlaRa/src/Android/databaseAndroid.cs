@@ -1012,12 +1012,16 @@ namespace LanlaRa.Android
 
         const string PasswordHashPrefix = "pbkdf2:";
 
+        static byte[] DerivePasswordHash(string password, byte[] salt)
+        {
+            return System.Security.Cryptography.Rfc2898DeriveBytes.Pbkdf2(password, salt, 100000, System.Security.Cryptography.HashAlgorithmName.SHA256, 32);
+        }
+
         // A salted PBKDF2 hash of the password: "pbkdf2:" + salt + ":" + hash, both Base64
         static string HashPassword(string password)
         {
             byte[] salt = System.Security.Cryptography.RandomNumberGenerator.GetBytes(16);
-            byte[] hash = System.Security.Cryptography.Rfc2898DeriveBytes.Pbkdf2(password, salt, 100000, System.Security.Cryptography.HashAlgorithmName.SHA256, 32);
-            return PasswordHashPrefix + Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(hash);
+            return PasswordHashPrefix + Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(DerivePasswordHash(password, salt));
         }
 
         // Compares with a stored hash, or with the password itself where it is saved (or stored before hashing)
@@ -1028,7 +1032,7 @@ namespace LanlaRa.Android
                 return password.Equals(stored);
             }
             string[] parts = stored.Substring(PasswordHashPrefix.Length).Split(':');
-            byte[] hash = System.Security.Cryptography.Rfc2898DeriveBytes.Pbkdf2(password, Convert.FromBase64String(parts[0]), 100000, System.Security.Cryptography.HashAlgorithmName.SHA256, 32);
+            byte[] hash = DerivePasswordHash(password, Convert.FromBase64String(parts[0]));
             return System.Security.Cryptography.CryptographicOperations.FixedTimeEquals(hash, Convert.FromBase64String(parts[1]));
         }
 
